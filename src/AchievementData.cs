@@ -11,8 +11,7 @@ public class AchievementData : MonoBehaviour {
     // Singleton
     public static AchievementData achievementDataCont;
     /// <summary>
-    /// Static and never assigned in this class, so setZeroTempProgressData needs an instance set
-    /// elsewhere first.
+    /// The current run's counts, cleared by setZeroTempProgressData.
     /// </summary>
     public static InGameAchievementProgress theIngameAchievementTempProgress;
 

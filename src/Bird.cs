@@ -35,10 +35,9 @@ public class Bird : Birds, ChangeAnimationWhenCalled
 		{
 			theObj.SetActive(false);
 		}
-		// Exclusive upper bound with Length - 1 means the last entry in theBirdAnimation is never
-		// picked.
+		// The upper bound is exclusive, so every entry in theBirdAnimation can be picked.
 		theRandom = UnityEngine.Random.Range
-			(0, theBirdAnimation.Length - 1);
+			(0, theBirdAnimation.Length);
 		theBirdAnimation[theRandom].SetActive(true);
 		theAnimComp = theBirdAnimation[theRandom].GetComponentInChildren<UnityArmatureComponent>();
 	}

@@ -806,6 +806,7 @@ public class ShopManager : MonoBehaviour
             GameObject chosenBasePump = theBases[wannaBuyItemName].gameObject;
             if (chosenBasePump.GetComponent<StandartBase>().getPrice <= CloudSaveLoadController.theCSLCont.theData.coin)
             {
+                CloudSaveLoadController.theCSLCont.theData.coin -= chosenBasePump.GetComponent<StandartBase>().getPrice;
                 CloudSaveLoadController.theCSLCont.theData.theUnlockedBasePump.Add(wannaBuyItemName);
                 CheckingBoughtItem(wannaBuyItem, CloudSaveLoadController.theCSLCont.theData.theUnlockedBasePump, "Base");
                 shopPages.ShowItemForPreview(wannaBuyItemName, wannaBuyItemType);
@@ -813,6 +814,9 @@ public class ShopManager : MonoBehaviour
                 UpdatePopUp(okPopUp, "Congratulations,  " + wannaBuyItemName + " is yours");
                 yesNoPopUp.SetActive(false);
                 wannaBuyItem.GetComponent<ShopPages>().BuyEquipButtonManager();
+                UpdateTextCoinDisplay();
+
+                Bought = true;
             }
             else
             {

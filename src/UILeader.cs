@@ -100,12 +100,16 @@ public class UILeader : MonoBehaviour
     public void changeTextColor(int theStage)
     {
 
-        // The break ends the loop after its first pass, so only the last entry is ever checked.
+        // Searching from the end, the first entry whose level the stage has reached gives the colour;
+        // the fade starts only if that colour is not already shown.
         for (int i = textColorList.Length - 1; i >= 0; i--)
         {
-            if (theStage >= textColorList[i].theLevel && textColorList[i].theTextColor != theHeight.color)
-                StartCoroutine("ChangeTextColor", textColorList[i].theTextColor);
-            break;
+            if (theStage >= textColorList[i].theLevel)
+            {
+                if (textColorList[i].theTextColor != theHeight.color)
+                    StartCoroutine("ChangeTextColor", textColorList[i].theTextColor);
+                break;
+            }
         }
     }
 

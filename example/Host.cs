@@ -267,6 +267,7 @@ public class Host
 
     static string Number(float value)
     {
-        return value.ToString("0.##", CultureInfo.InvariantCulture);
+        // Rounded first, so a value just below zero prints as 0, not -0.
+        return (Math.Round(value, 2) + 0.0).ToString("0.##", CultureInfo.InvariantCulture);
     }
 }

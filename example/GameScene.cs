@@ -189,11 +189,13 @@ public static class GameScene
         leader.theHomeScreenStuff = new[] { home };
 
         leader.theHeight = Label("Height", canvas, "0");
+        // Stages count from 1 (level 0 is stage 1): the home screen sets stage 1, a boss win the
+        // stage of the level it leads into.
         leader.textColorList = new[]
         {
-            new TextColor { theLevel = 0, theTextColor = Color.white },
-            new TextColor { theLevel = 1, theTextColor = new Color(1f, 0.92f, 0.016f, 1f) },
-            new TextColor { theLevel = 2, theTextColor = new Color(0f, 1f, 1f, 1f) },
+            new TextColor { theLevel = 1, theTextColor = Color.white },
+            new TextColor { theLevel = 2, theTextColor = new Color(1f, 0.92f, 0.016f, 1f) },
+            new TextColor { theLevel = 3, theTextColor = new Color(0f, 1f, 1f, 1f) },
         };
 
         GameObject flightBar = UI("FlightBar", canvas);
@@ -330,9 +332,9 @@ public static class GameScene
             .ToArray();
         sound.theBGM = new[]
         {
-            new TheBGMandLevel { theBGM = Clip("bgm_sky"), theLevel = 0 },
-            new TheBGMandLevel { theBGM = Clip("bgm_space"), theLevel = 1 },
-            new TheBGMandLevel { theBGM = Clip("bgm_deep_space"), theLevel = 2 },
+            new TheBGMandLevel { theBGM = Clip("bgm_sky"), theLevel = 1 },
+            new TheBGMandLevel { theBGM = Clip("bgm_space"), theLevel = 2 },
+            new TheBGMandLevel { theBGM = Clip("bgm_deep_space"), theLevel = 3 },
         };
         sound.theBGMVolume = 1f;
         sound.theSFXVolume = 1f;

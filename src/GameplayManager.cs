@@ -272,6 +272,7 @@ public class GameplayManager : MonoBehaviour {
         currAirValue = 0.0f;
         travelledRange = 0.0f;
         theCoinEarned = 0;
+        theDiamondEarned = 0;
         ChangeBar();
         theBG.AddBoomGround(pumpingScreen.GetComponent<BarParent>());
         theBG.ResetGame();
@@ -547,6 +548,7 @@ public class GameplayManager : MonoBehaviour {
         CloudSaveLoadController.theCSLCont.theData.totalFlyFt += Mathf.CeilToInt(travelledRange);
 
         CloudSaveLoadController.theCSLCont.theData.coin += theCoinEarned;
+        CloudSaveLoadController.theCSLCont.theData.diamond += theDiamondEarned;
 
         if (AchievementData.theIngameAchievementTempProgress.Launched == true)
         {
@@ -667,6 +669,7 @@ public class GameplayManager : MonoBehaviour {
         theLaunchBar.SetBar(maxValue, bonusValue);
         theBG.GoFly();
         thePhase = phase.FLYING;
+        StartCoroutine("StageAirLossWhenFligth");
     }
 
     IEnumerator StageAirLossWhenFligth()
@@ -964,6 +967,7 @@ public class GameplayManager : MonoBehaviour {
         {
             theFlightMovement.StartGame();
             thePhase = phase.FLYING;
+            StartCoroutine("StageAirLossWhenFligth");
         }
 
         yield break;

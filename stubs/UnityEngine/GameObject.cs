@@ -69,12 +69,6 @@ namespace UnityEngine
                 if (!c.m_Destroyed && c is T t) return t;
             return default;
         }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in m_Components)
-                if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -82,20 +76,18 @@ namespace UnityEngine
                 if (!c.m_Destroyed && c is T t) list.Add(t);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(true);
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
             T found = GetComponent<T>();
             if (found != null) return found;
             foreach (Transform child in m_Transform.m_Children)
             {
-                found = child.m_GameObject.GetComponentInChildren<T>(includeInactive);
+                found = child.m_GameObject.GetComponentInChildren<T>();
                 if (found != null) return found;
             }
             return default;
         }
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(true);
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>()
         {
             var list = new List<T>();
             CollectInChildren(list);

@@ -25,8 +25,6 @@ namespace UnityEngine
 
         /// <summary>Stops every coroutine of this script that was started by that name.</summary>
         public void StopCoroutine(string methodName) => Coroutines.Stop(this, c => c.m_MethodName == methodName);
-        public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, c => c.m_Routine == routine);
-        public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, c => c == routine);
         public void StopAllCoroutines() => Coroutines.Stop(this, c => true);
     }
 }

@@ -22,7 +22,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !IsNull(o);
         public override bool Equals(object other) => other is Object o ? this == o : other is null && m_Destroyed;
         public override int GetHashCode() => m_Id.GetHashCode();
         public override string ToString() => m_Destroyed ? "null" : name + " (" + GetType().FullName + ")";

@@ -31,8 +31,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => m_Listeners.Add(call);
-        public void RemoveListener(UnityAction call) => m_Listeners.Remove(call);
-        public void RemoveAllListeners() => m_Listeners.Clear();
         public void Invoke()
         {
             foreach (Delegate d in m_Listeners.ToArray()) ((UnityAction)d)();
@@ -43,8 +41,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => m_Listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => m_Listeners.Remove(call);
-        public void RemoveAllListeners() => m_Listeners.Clear();
         public void Invoke(T0 arg0)
         {
             foreach (Delegate d in m_Listeners.ToArray()) ((UnityAction<T0>)d)(arg0);

@@ -37,8 +37,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-
         /// <summary>Every asset registered directly in that folder that is a T, in registration order.</summary>
         public static T[] LoadAll<T>(string path) where T : Object
         {

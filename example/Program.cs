@@ -17,7 +17,14 @@ public static class Program
         while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + line);
-            host.Execute(line);
+            try
+            {
+                host.Execute(line);
+            }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+            {
+                Console.WriteLine("bad command: " + line + " (see the README for the commands)");
+            }
         }
         if (EngineHost.QuitRequested)
             Console.WriteLine("application quit");

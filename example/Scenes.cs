@@ -34,8 +34,8 @@ public static class Scenes
         Camera();
         Obj("CloudSaveLoadController").AddComponent<CloudSaveLoadController>();
 
-        SpriteRenderer logo = Obj("VELRENIALogo").AddComponent<SpriteRenderer>();
-        logo.sprite = Art("VELRENIA");
+        SpriteRenderer logo = Obj("Logo").AddComponent<SpriteRenderer>();
+        logo.sprite = Art("StudioLogo");
         logo.color = new Color(1f, 1f, 1f, 0f);
 
         GameObject canvas = UI("LoadingCanvas", null, false);

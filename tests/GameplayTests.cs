@@ -14,14 +14,14 @@ public class GameplayTests
     public void The_splash_fades_the_logo_in_and_out_then_opens_the_game_with_the_save_loaded()
     {
         using var play = new Play("SplashScreen");
-        Assert.Contains("VELRENIALogo <VELRENIA> alpha 0", play.Screen);
+        Assert.Contains("Logo <StudioLogo> alpha 0", play.Screen);
 
         play.Do("wait 0.8");
-        Assert.Contains("VELRENIALogo <VELRENIA> alpha 1", play.Screen);
+        Assert.Contains("Logo <StudioLogo> alpha 1", play.Screen);
 
         play.Do("wait 2.5");
         Assert.Contains("Title \"HOME\"", play.Screen);
-        Assert.DoesNotContain("VELRENIALogo", play.Screen);
+        Assert.DoesNotContain("StudioLogo", play.Screen);
         Assert.NotNull(Play.Save);
     }
 

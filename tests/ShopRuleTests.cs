@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// ShopManager's buy rules beyond the job-11 paths (coins enough or short, ads enough, store
-/// declining): bases, too few ads, and an owned item.
+/// declining): bases, too few ads, a paid real-money rocket, and an owned item.
 /// </summary>
 public class ShopRuleTests
 {
@@ -31,6 +31,18 @@ public class ShopRuleTests
         Assert.Contains("OKText \"Watch ads please?\"", play.Screen);
         Assert.Equal(1, Play.Save.totalWatchAds);
         Assert.DoesNotContain("Soda Rocket", Play.Save.theUnlockedRocket);
+    }
+
+    [Fact]
+    public void A_real_money_rocket_the_store_is_told_to_pay_for_is_unlocked_and_saved()
+    {
+        using var play = new Play();
+        UnityEngine.Purchasing.UnityPurchasing.approvePurchasesForTest = true;
+        play.Do("wait 0.5", "click Shop", "click Jet Rocket", "click Buy", "click Yes", "wait 0.1");
+
+        Assert.Contains("OKText \"Congratulations,  Jet Rocket is yours\"", play.Screen);
+        Assert.Contains("Equip [button]", play.Screen);
+        Assert.Contains("Jet Rocket", MenuTests.SaveOnDisk(play).theUnlockedRocket);
     }
 
     [Fact]

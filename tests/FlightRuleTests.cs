@@ -16,7 +16,7 @@ public class FlightRuleTests
     public void CountEnergy_turns_the_bar_into_air_by_three_zones(float bar, float air, float bonus)
     {
         using var play = new Play().Do("wait 0.1");
-        StandartRocket rocket = Flight.Find<StandartRocket>();
+        StandartRocket rocket = Play.Find<StandartRocket>();
 
         Assert.Equal(air, rocket.countEnergy(bar, out float gotBonus), 3);
         Assert.Equal(bonus, gotBonus, 3);
@@ -26,7 +26,7 @@ public class FlightRuleTests
     public void CountEnergy_with_fewer_than_three_thresholds_maps_the_bar_straight_onto_the_max()
     {
         using var play = new Play().Do("wait 0.1");
-        StandartRocket rocket = Flight.Find<StandartRocket>();
+        StandartRocket rocket = Play.Find<StandartRocket>();
         rocket.barValuePercentage = new[] { 0.8f, 0.6f };
 
         Assert.Equal(300f, rocket.countEnergy(0.5f, out float bonus), 3);
@@ -76,7 +76,7 @@ public class FlightRuleTests
     public void Obstacle_damage_past_its_table_is_the_last_entry_and_without_a_table_five()
     {
         using var play = new Play().Do("wait 0.1");
-        Obstacle rock = Flight.Find<UndestroyableObstacle>(); // 15, 20
+        Obstacle rock = Play.Find<UndestroyableObstacle>(); // 15, 20
         GameplayManager.theGpMan.SetLevel(5);
 
         Method(rock, "TakeValue").Invoke(rock, null);
@@ -91,7 +91,7 @@ public class FlightRuleTests
     public void Bonus_value_past_its_table_is_the_last_entry_and_without_a_table_one()
     {
         using var play = new Play().Do("wait 0.1");
-        PowerUpBonus magnet = Flight.Find<PowerUpBonus>(); // 5 s, 4 s
+        PowerUpBonus magnet = Play.Find<PowerUpBonus>(); // 5 s, 4 s
         GameplayManager.theGpMan.SetLevel(5);
 
         Method(magnet, "TakeValue").Invoke(magnet, null);
@@ -106,7 +106,7 @@ public class FlightRuleTests
     public void A_bird_can_take_each_of_its_looks_the_last_one_too()
     {
         using var play = new Play().Do("wait 0.1");
-        Bird bird = Flight.Find<Bird>();
+        Bird bird = Play.Find<Bird>();
         var looks = new HashSet<string>();
 
         for (int i = 0; i < 20; i++)

@@ -274,9 +274,4 @@ static class Flight
     {
         return int.Parse(Regex.Match(screen, "Height \"(\\d+)Ft\\.\"").Groups[1].Value);
     }
-
-    public static T Find<T>() where T : Component
-    {
-        return EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).First();
-    }
 }

@@ -30,11 +30,6 @@ public class MenuTests
         return new Play(beforeStart: folder => File.WriteAllBytes(Path.Combine(folder, "Data.dat"), save));
     }
 
-    internal static T Find<T>(string name) where T : Component
-    {
-        return EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).First(c => c.name == name);
-    }
-
     // ---- 11 shop ----
 
     [Fact]
@@ -279,7 +274,7 @@ public class MenuTests
         play.Do("key A");
         Assert.Contains("TestScrollbar scrollbar 0", play.Screen);
 
-        ScrollRect rect = Find<ScrollRect>("TestScroll");
+        ScrollRect rect = Play.Find<ScrollRect>("TestScroll");
         play.Do("key W");
         Assert.Equal(ScrollRect.MovementType.Clamped, rect.movementType);
         play.Do("key D");

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -47,6 +48,14 @@ public sealed class Play : IDisposable
     public string Errors => errors.ToString();
 
     public static SavedData Save => CloudSaveLoadController.theCSLCont.theData;
+
+    /// <summary>
+    /// The first component of that type in the scene (of that object name, when one is given).
+    /// </summary>
+    public static T Find<T>(string name = null) where T : Component
+    {
+        return EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).First(c => name == null || c.name == name);
+    }
 
     public void Dispose()
     {

@@ -54,7 +54,7 @@ public class ShopRuleTests
         Assert.DoesNotContain("Buy [button]", play.Screen);
 
         // The Buy button is hidden for an owned item; its handler still refuses the sale.
-        MenuTests.Find<Button>("Buy").onClick.Invoke();
+        Play.Find<Button>("Buy").onClick.Invoke();
         Assert.Contains("OKText \"The item has been sold\"", play.Screen);
     }
 }

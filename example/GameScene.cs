@@ -99,9 +99,7 @@ public static class GameScene
 
     public static void Build()
     {
-        GameObject theCamera = Obj("Main Camera");
-        theCamera.tag = "MainCamera";
-        theCamera.AddComponent<Camera>();
+        MainCamera();
 
         Obj("CloudSaveLoadController").AddComponent<CloudSaveLoadController>();
 

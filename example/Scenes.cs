@@ -18,20 +18,13 @@ public static class Scenes
         EngineHost.RegisterScene("Testing", Testing);
     }
 
-    static void Camera()
-    {
-        GameObject theCamera = Obj("Main Camera");
-        theCamera.tag = "MainCamera";
-        theCamera.AddComponent<UnityEngine.Camera>();
-    }
-
     /// <summary>
     /// The save controller, the logo (transparent until it fades in) and the loading canvas
     /// (shown once GameScene starts loading).
     /// </summary>
     static void SplashScreen()
     {
-        Camera();
+        MainCamera();
         Obj("CloudSaveLoadController").AddComponent<CloudSaveLoadController>();
 
         SpriteRenderer logo = Obj("Logo").AddComponent<SpriteRenderer>();
@@ -53,7 +46,7 @@ public static class Scenes
     /// </summary>
     static void Loading()
     {
-        Camera();
+        MainCamera();
         Obj("CloudSaveLoadController").AddComponent<CloudSaveLoadController>();
         GameObject canvas = UI("Canvas", null);
         Text loadingText = Label("LoadingText", canvas, "Loading .");
@@ -66,7 +59,7 @@ public static class Scenes
     /// </summary>
     static void Testing()
     {
-        Camera();
+        MainCamera();
         GameObject canvas = UI("Canvas", null);
         Scrollbar bar = UI("TestScrollbar", canvas).AddComponent<Scrollbar>();
         ScrollRect rect = UI("TestScroll", canvas).AddComponent<ScrollRect>();

@@ -158,7 +158,6 @@ namespace UnityEngine
         // ---- scenes ----
 
         internal static void RegisterScene(string name, Action build) => s_Scenes[name] = build;
-        internal static bool HasScene(string name) => s_Scenes.ContainsKey(name);
 
         internal static void LoadSceneNow(string name)
         {

@@ -625,6 +625,7 @@ public class GameplayManager : MonoBehaviour {
     }
     void TurnOffExplodeNotif()
     {
+        theUILeader.TurnOffPauseButton();
         RestartFlying();
     }
     IEnumerator PumpingStageEnergyLoss()

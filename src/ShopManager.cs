@@ -894,7 +894,7 @@ public class ShopManager : MonoBehaviour
     {
         CloudSaveLoadController.theCSLCont.theData.totalWatchAds++;
         CloudSaveLoadController.theCSLCont.SaveData();
-        wannaBuyItem.GetComponent<ShopPages>().BuyEquipButtonManager();
+        wannaBuyItem.GetComponent<ShopPages>().BuyEquipWatchAdsButtonManager();
         UpdateTextAdsDisplay();
     }
 

@@ -289,14 +289,16 @@ public class SoundManager : MonoBehaviour
     {
         if (!mute)
         {
+            // The sliders' handlers write the music volume into the save, so they are zeroed
+            // while the volumes still hold what unmuting brings back.
+            TheSFXVolumeSlider.value = 0f;
+            theBGMVolumeSlider.value = 0f;
+
             CloudSaveLoadController.theCSLCont.theData.SFXVolume = theSFXVolume;
             CloudSaveLoadController.theCSLCont.theData.BMGVolume = theBGMVolume;
 
             theSFXVolume = 0;
             theBGMVolume = 0;
-
-            TheSFXVolumeSlider.value = 0f;
-            theBGMVolumeSlider.value = 0f;
 
             foreach (AudioSource aSource in musicSource)
             {

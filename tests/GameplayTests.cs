@@ -69,6 +69,7 @@ public class GameplayTests
         play.Do("click PopUpClose", "wait 0.5");
         Assert.DoesNotContain("BOOM", play.Screen);
         Assert.Contains("Title \"HOME\"", play.Screen);
+        Assert.DoesNotContain("Pause [button]", play.Screen);
     }
 
     [Fact]

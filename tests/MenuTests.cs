@@ -90,7 +90,10 @@ public class MenuTests
         play.Do("wait 0.5", "click Shop", "click Soda Rocket");
         Assert.Contains("PriceLogo <AdsLogo>", play.Screen);
 
-        play.Do("click WatchAds", "wait 1.5", "click Soda Rocket", "click WatchAds", "wait 1.5");
+        play.Do("click WatchAds", "wait 1.5");
+        Assert.DoesNotContain("Buy [button]", play.Screen);
+
+        play.Do("click WatchAds", "wait 1.5");
         Assert.Contains("WalletTotal \"2\"", play.Screen);
 
         play.Do("click Buy", "click Yes", "wait 0.1");
@@ -175,6 +178,7 @@ public class MenuTests
         play.Do("click Mute");
         Assert.Contains("Mute <MuteOff>", play.Screen);
         Assert.Contains("SFXSlider slider 1", play.Screen);
+        Assert.Contains("BGMSlider slider 1", play.Screen);
         Assert.False(Play.Save.mute);
     }
 

@@ -26,7 +26,9 @@ public class ShopRuleTests
     public void An_ad_rocket_bought_after_too_few_ads_asks_for_more_ads()
     {
         using var play = new Play();
-        play.Do("wait 0.5", "click Shop", "click Soda Rocket", "click WatchAds", "wait 1.5", "click Buy", "click Yes");
+        // Buy stays hidden until enough ads are watched; a prompt opened on another rocket buys the chosen one.
+        play.Do("wait 0.5", "click Shop", "click Soda Rocket", "click WatchAds", "wait 1.5",
+            "click Bottle Rocket", "click Buy", "click Soda Rocket", "click Yes");
 
         Assert.Contains("OKText \"Watch ads please?\"", play.Screen);
         Assert.Equal(1, Play.Save.totalWatchAds);

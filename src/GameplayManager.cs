@@ -419,7 +419,7 @@ public class GameplayManager : MonoBehaviour {
                 if (Input.touchCount > 0)
                 {
                     if (Input.GetTouch(0).phase == TouchPhase.Began
-                    && EventSystem.current.IsPointerOverGameObject() == false)
+                    && EventSystem.current.IsPointerOverGameObject() == false && isPaused == false)
                     {
                         StartFlying();
                     }
@@ -430,7 +430,7 @@ public class GameplayManager : MonoBehaviour {
                 if (Input.touchCount > 0)
                 {
                     if (Input.GetTouch(0).phase == TouchPhase.Began
-                    && EventSystem.current.IsPointerOverGameObject() == false && isPlaying == true)
+                    && EventSystem.current.IsPointerOverGameObject() == false && isPlaying == true && isPaused == false)
                     {
                         PumpShitUp();
                     }
@@ -441,7 +441,7 @@ public class GameplayManager : MonoBehaviour {
             case phase.FLYING:
 
                 if (Input.touchCount > 0
-                        && EventSystem.current.IsPointerOverGameObject() == false)
+                        && EventSystem.current.IsPointerOverGameObject() == false && isPaused == false)
                 {
                     // Reads Input.mousePosition, which Unity maps to the first touch on mobile.
                     theFlightMovement.GoToHere(Camera.main.ScreenToWorldPoint(Input.mousePosition));
@@ -462,7 +462,8 @@ public class GameplayManager : MonoBehaviour {
 
                 if (Input.touchCount > 0)
                 {
-                    if (Input.GetTouch(0).phase == TouchPhase.Began)
+                    if (Input.GetTouch(0).phase == TouchPhase.Began
+                    && EventSystem.current.IsPointerOverGameObject() == false && isPaused == false)
                     {
                         AttackBoss();
                     }

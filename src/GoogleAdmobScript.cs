@@ -20,8 +20,8 @@ public class GoogleAdmobScript : MonoBehaviour
 
         rewardBasedVideo = RewardBasedVideoAd.Instance;
 
-        // Events come from the shared RewardBasedVideoAd singleton. A second instance of this
-        // script would add its handlers again.
+        // Events come from the shared RewardBasedVideoAd singleton, which outlives this script, so
+        // OnDestroy removes the handlers again.
         rewardBasedVideo.OnAdLoaded += this.HandleRewardBasedVideoLoaded;
         rewardBasedVideo.OnAdFailedToLoad += this.HandleRewardBasedVideoFailedToLoad;
         rewardBasedVideo.OnAdOpening += this.HandleRewardBasedVideoOpened;
@@ -29,6 +29,17 @@ public class GoogleAdmobScript : MonoBehaviour
         rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
         rewardBasedVideo.OnAdClosed += this.HandleRewardBasedVideoClosed;
         rewardBasedVideo.OnAdLeavingApplication += this.HandleRewardBasedVideoLeftApplication;
+    }
+
+    private void OnDestroy()
+    {
+        rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+        rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+        rewardBasedVideo.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+        rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        rewardBasedVideo.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
     }
 
     public void RequestDoubleCoinRewardedVideo()

@@ -61,8 +61,8 @@ public class JumpInManager : MonoBehaviour
 	}
 
 	public void CancelFlight(){
-		for (int i = 0; i < activeGameObject.Count; i++) {
-			i = 0;
+		// Done removes the obstacle from the lists, so the head is cancelled until none is left.
+		for (int i = 0; i < activeGameObject.Count; i = 0) {
 			activeScript [i].Done ();
 		} 
 	}

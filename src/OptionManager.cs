@@ -12,8 +12,9 @@ public class OptionManager : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        // Only the stored flag is read; the sprite is not set here to match it.
+        // The sprite is set to match the stored flag.
         muteCondition = CloudSaveLoadController.theCSLCont.theData.mute;
+        theMuteButton.sprite = muteCondition ? muteOn : muteOff;
     }
 	
 	// Update is called once per frame

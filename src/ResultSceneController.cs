@@ -22,9 +22,10 @@ public class ResultSceneController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Pressing A grants the doubled coins without an ad.
-        if (Input.GetKeyDown(KeyCode.A))
-            AdReward(2f);
+        // Pressing A does what the ad button does: while it is usable, it asks for the ad that
+        // doubles the coins.
+        if (Input.GetKeyDown(KeyCode.A) && ads.enabled)
+            ShowAds();
 
     }
 

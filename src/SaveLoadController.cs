@@ -111,7 +111,7 @@ public class SaveLoadController : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SavedDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + saveDataName, FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + saveDataName, FileMode.Open);
             theData = (SavedData)bf.Deserialize(file);
             file.Close();
 

@@ -223,7 +223,7 @@ public class ShopManager : MonoBehaviour
         {
             currFocusBasePump = theGridList[0];
             LoadSpriteShopData(theGridList, lockedBasePumpLogos, "Base");
-            CheckingEquippedItem(theGridList, lockedRocketLogos.Count, "Base");
+            CheckingEquippedItem(theGridList, lockedBasePumpLogos.Count, "Base");
         }
 
         // The parent is made (totalPages - 1) widths wide. With 3 pages of 800 that gives 1600.
@@ -350,8 +350,8 @@ public class ShopManager : MonoBehaviour
 
         for (int i = 0; i < listShop.Count; i++)
         {
-            // With no saved rocket, the first slot is shown as equipped and the loop ends.
-            if (CloudSaveLoadController.theCSLCont.theData.choosenRocket != null)
+            // With no saved choice of this type, the first slot is shown as equipped and the loop ends.
+            if ((itemType.Contains("Rocket") ? CloudSaveLoadController.theCSLCont.theData.choosenRocket : CloudSaveLoadController.theCSLCont.theData.choosenBasePump) != null)
             {
                 for (int j = 0; j < listShop[i].childCount; j++)
                 {
@@ -393,15 +393,15 @@ public class ShopManager : MonoBehaviour
             else
             {
                 //Give the Default Display for first Item if there is nothing in Storage
-                listShop[0].GetChild(0).gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                listShop[0].GetChild(0).gameObject.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
                 
                 if (itemType.Contains("Rocket"))
                 {
-                    equippedRocketFrame = listShop[0].GetChild(0).gameObject.transform.GetChild(0).gameObject;
+                    equippedRocketFrame = listShop[0].GetChild(0).gameObject.transform.GetChild(0).GetChild(0).gameObject;
                 }
                 else
                 {
-                    equippedBaseFrame = listShop[0].GetChild(0).gameObject.transform.GetChild(0).gameObject;
+                    equippedBaseFrame = listShop[0].GetChild(0).gameObject.transform.GetChild(0).GetChild(0).gameObject;
                 }
                 break;
             }
@@ -409,16 +409,16 @@ public class ShopManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Called when a rocket drag ends. If the drag moved past moveSensitivity, the nearest page
-    /// other than the current one becomes the target. If it did not, the old target stays, so the
-    /// bar snaps back.
+    /// Called when a rocket drag ends. If the drag moved past moveSensitivity and there is another
+    /// page, the nearest page other than the current one becomes the target. If not, the old
+    /// target stays, so the bar snaps back.
     /// </summary>
     public void DropTheMouseRocket()
     {
         float temp = float.PositiveInfinity;
         Transform tempGrid = null;
 
-        if (Mathf.Abs(theRocketRect.transform.position.x - currFocusRocket.position.x) > moveSensitivity)
+        if (Mathf.Abs(theRocketRect.transform.position.x - currFocusRocket.position.x) > moveSensitivity && theRocketGridList.Count > 1)
         {
             foreach (Transform item in theRocketGridList)
             {
@@ -449,7 +449,7 @@ public class ShopManager : MonoBehaviour
         float temp = float.PositiveInfinity;
         Transform tempGrid = null;
 
-        if (Mathf.Abs(theBasePumpRect.transform.position.x - currFocusBasePump.position.x) > moveSensitivity)
+        if (Mathf.Abs(theBasePumpRect.transform.position.x - currFocusBasePump.position.x) > moveSensitivity && basePumpGridList.Count > 1)
         {
             foreach (Transform item in basePumpGridList)
             {

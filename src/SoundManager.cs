@@ -65,6 +65,9 @@ public class SoundManager : MonoBehaviour
 
         PlayBGM(theBGM[0].theBGM);
 
+        // The volume handlers below unmute, so the saved flag is read first and put back after them.
+        bool loadedMute = CloudSaveLoadController.theCSLCont.theData.mute;
+
         // NotVanilla marks that volume settings were saved before; on first run the defaults are
         // written and the flag is set.
         if (CloudSaveLoadController.theCSLCont.theData.NotVanilla)
@@ -93,6 +96,7 @@ public class SoundManager : MonoBehaviour
         }
         ChangeSFXVolume();
         ChangeBGMVolume();
+        CloudSaveLoadController.theCSLCont.theData.mute = mute = loadedMute;
     }
 
     public void PlaySfx(TheSFXSounClipList theSound)
@@ -298,7 +302,7 @@ public class SoundManager : MonoBehaviour
             CloudSaveLoadController.theCSLCont.theData.BMGVolume = theBGMVolume;
 
             theSFXVolume = 0;
-            theBGMVolume = 0;
+            theTempBGMVolume = theBGMVolume = 0;
 
             foreach (AudioSource aSource in musicSource)
             {
@@ -320,14 +324,14 @@ public class SoundManager : MonoBehaviour
         else
         {
             theSFXVolume = CloudSaveLoadController.theCSLCont.theData.SFXVolume;
-            theBGMVolume = CloudSaveLoadController.theCSLCont.theData.BMGVolume;
+            theTempBGMVolume = theBGMVolume = CloudSaveLoadController.theCSLCont.theData.BMGVolume;
 
             TheSFXVolumeSlider.value = theSFXVolume;
             theBGMVolumeSlider.value = theBGMVolume;
 
             foreach (AudioSource aSource in musicSource)
             {
-                aSource.volume = theBGMVolume;
+                aSource.volume = theBGMVolume * bgmVolumeConst;
             }
 
             sfxSource.volume = theSFXVolume * sfxVolumeConst;
@@ -339,7 +343,7 @@ public class SoundManager : MonoBehaviour
 
     public void SaveCurrentVolume()
     {
-        theBGMVolume = theBGMVolumeSlider.value;
+        theTempBGMVolume = theBGMVolume = theBGMVolumeSlider.value;
         CloudSaveLoadController.theCSLCont.theData.BMGVolume = theBGMVolume;
 
         theSFXVolume = TheSFXVolumeSlider.value;

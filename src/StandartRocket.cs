@@ -282,6 +282,7 @@ public class StandartRocket : FligthMovement, EnergyCounting
     public void StopPumping()
     {
         StopAllCoroutines();
+        isPumping = false;
         CountDownManager.countDownMan.setAllNumberInactive();
     }
 

@@ -18,8 +18,8 @@ public class TheBackGround : MonoBehaviour {
 
     public List<InGameObjectCatalouge> gameObjectCatalouge;
         /// <summary>
-        /// Every category gets the same inner dictionary, so all entries end up shared and a name
-        /// repeated across categories throws on Add.
+        /// One inner dictionary per category, keyed by prefab name, so a name may repeat across
+        /// categories.
         /// </summary>
         private Dictionary<theCategory, Dictionary<string, GameObject>> processedGameObjectCatalouge = new Dictionary<theCategory, Dictionary<string, GameObject>>();
 
@@ -117,9 +117,8 @@ public class TheBackGround : MonoBehaviour {
     {
         topOfScreen = new Vector2(0, 5);
 
-        // Layer masks are shifted before use as layer indices; the result holds only when the mask
-        // value maps to the wanted layer number.
-        Physics.IgnoreLayerCollision(1 << skyObstacle.value, 1 << skyPowerUp.value);
+        // Each mask holds one layer; its bit number is the layer index.
+        Physics.IgnoreLayerCollision((int)Mathf.Log(skyObstacle.value, 2), (int)Mathf.Log(skyPowerUp.value, 2));
 
         // Make ObjectPool
         List<BarParent> theParent = new List<BarParent>();
@@ -280,9 +279,9 @@ public class TheBackGround : MonoBehaviour {
 
     private void SetObjectCatalouge()
     {
-        Dictionary<string, GameObject> processedObject = new Dictionary<string, GameObject>();
         for (int i = 0; i < gameObjectCatalouge.Count; i++)
         {
+            Dictionary<string, GameObject> processedObject = new Dictionary<string, GameObject>();
             foreach(GameObject theObject in gameObjectCatalouge[i].theObjectList)
             {
                 processedObject.Add(theObject.transform.name, theObject);
@@ -465,7 +464,7 @@ public class TheBackGround : MonoBehaviour {
                     if (currentLevel == foregroundCatalog.Count - 2)
                     {
                         lastOverheight = foregroundCatalog[currentLevel + 1].theStartingHeight;
-                        lastSpeed = foregroundCatalog[currentLevel].speedByTime;
+                        lastSpeed = foregroundCatalog[currentLevel + 1].speedByTime;
                     }
 
                     // Post-boss stage uses the boss entry of the level being left, since
@@ -499,6 +498,13 @@ public class TheBackGround : MonoBehaviour {
             {
                 // make a new BG with default parameter
                 makeNewOne();
+
+                // The final catalogue level is the base for the endless boss cycle here too.
+                if (currentLevel == foregroundCatalog.Count - 2)
+                {
+                    lastOverheight = foregroundCatalog[currentLevel + 1].theStartingHeight;
+                    lastSpeed = foregroundCatalog[currentLevel + 1].speedByTime;
+                }
 
                 // next level change
                 currentLevel++;
@@ -558,7 +564,7 @@ public class TheBackGround : MonoBehaviour {
         if (tempRandom < randomPowerUp)
         {
             // this "1" means the NSReg
-            if (theSortedForeground[currentLevel].NormalStage.Count > 1)
+            if (theSortedForeground[currentLevel].NormalStage.Count > 1 && theSortedForeground[currentLevel].PowerUpStage.Count > 0)
             {
                 randomPowerUp = randomPowerUpConst;
 

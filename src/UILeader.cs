@@ -85,15 +85,18 @@ public class UILeader : MonoBehaviour
     }
 
     /// <summary>
-    /// Every matching entry overwrites the color, so the lowest-index entry with theLevel at or
-    /// below theStage wins. For levels [0, 5, 10] and stage 7, the level-0 color ends up set.
+    /// Searching from the end, the first entry whose level the stage has reached gives the colour.
+    /// For levels [0, 5, 10] and stage 7, the level-5 colour is set.
     /// </summary>
     public void SettextColor(int theStage)
     {
         for (int i = textColorList.Length - 1; i >= 0; i--)
         {
-            if (theStage >= textColorList[i].theLevel && textColorList[i].theTextColor != theHeight.color)
+            if (theStage >= textColorList[i].theLevel)
+            {
                 theHeight.color = textColorList[i].theTextColor;
+                break;
+            }
         }
     }
 

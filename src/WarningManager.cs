@@ -58,6 +58,7 @@ public class WarningManager : MonoBehaviour {
     public void ActivateBossWarning(float duration)
     {
         bossWarningDuration = duration;
+        StopCoroutine("BossWarning");
         StartCoroutine("BossWarning");
     }
 

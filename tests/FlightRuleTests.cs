@@ -73,6 +73,39 @@ public class FlightRuleTests
     }
 
     [Fact]
+    public void After_a_level_without_a_boss_the_endless_boss_cycle_counts_from_the_last_level()
+    {
+        using var play = new Play().Do("wait 0.1");
+        TheBackGround background = GameplayManager.theGpMan.theBG;
+        TheBackGround.ForegroundAndLevelBGCatalouge sky = background.foregroundCatalog[0];
+        sky.containBoss = false;
+        background.foregroundCatalog[0] = sky;
+
+        // Past 320 ft the level goes up to Space (400 ft, 1.8 s a stage) without a boss ...
+        Field(background, "currentTravelLength").SetValue(background, 330f);
+        Method(background, "NextMove").Invoke(background, null);
+        Assert.Equal(1, GameplayManager.theGpMan.Getlevel());
+
+        // ... and 16000 ft on, the post-fight stage cuts Space's stage time by 15%.
+        Field(background, "currentTravelLength").SetValue(background, 16350f);
+        Method(background, "NextMove").Invoke(background, null);
+        Assert.Equal("SpaceBossDone", background.theForeGround.Last().name.Replace("(Clone)", ""));
+        Assert.Equal(10f / (1.8f * 0.85f * 50f), background.speed, 4);
+    }
+
+    [Fact]
+    public void A_prefab_name_may_stand_in_two_catalogue_categories()
+    {
+        using var play = new Play();
+        TheBackGround background = GameplayManager.theGpMan.theBG;
+        background.gameObjectCatalouge.Single(c => c.theCategory == theCategory.Other).theObjectList.Add(UnityEngine.EngineHost.Prefab("Coin"));
+
+        play.Do("wait 0.1");
+        Assert.Empty(play.Errors);
+        Assert.Equal(3, background.theForeGround.Count);
+    }
+
+    [Fact]
     public void Obstacle_damage_past_its_table_is_the_last_entry_and_without_a_table_five()
     {
         using var play = new Play().Do("wait 0.1");

@@ -174,7 +174,10 @@ public class GameplayTests
         using var play = Flight.Pumped(seed: 1, taps: 14).Do("wait 13");
         Assert.Contains("BossWarning \"WARNING!\"", play.Screen);
 
-        play.Do("wait 3.5", "tap 0 2.5 4");
+        play.Do("wait 3.5", "click Pause", "tap 0 2.5 4");
+        Assert.Contains("Boss(0, 2.5) hp 1", play.Screen);
+
+        play.Do("click Resume", "tap 0 2.5 4");
         Assert.Contains("Boss(0, 2.5) hp 0.2", play.Screen);
         Assert.Equal(480, Flight.Feet(play.Screen));
 
@@ -222,6 +225,15 @@ public class GameplayTests
 
         play.Do("tap 1.5 -3");
         Assert.Contains("TapIcon <TapToPump>", play.Screen);
+
+        // Taps while paused do not pump; after a quit while pumping, the next run pumps as before.
+        play.Do("tap 0 0", "tap 0 0 3", "click Pause");
+        float air = Flight.Air(play.Screen);
+        play.Do("tap 0 0 4");
+        Assert.Equal(air, Flight.Air(play.Screen));
+
+        play.Do("click Quit", "wait 0.5", "tap 1.5 -3", "tap 0 0", "tap 0 0 3");
+        Assert.Contains("rocket Basic Rocket at (0, -1.7) anim Pump", play.Screen);
     }
 
     [Fact]
@@ -239,6 +251,10 @@ public class GameplayTests
         Assert.Contains("ResultCoins \"16\"", play.Screen);
         Assert.Contains("DoubleCoinIcon <DoubleCoin>", play.Screen);
         Assert.Contains("DoubleCoinAds <WatchAdLocked> [button off]", play.Screen);
+        Assert.Equal(16, Play.Save.coin);
+
+        // The A key is the ad button's shortcut: with the ad watched, it pays nothing more.
+        play.Do("key A", "wait 3");
         Assert.Equal(16, Play.Save.coin);
 
         play.Do("click Restart", "wait 0.5");

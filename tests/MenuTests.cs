@@ -53,6 +53,12 @@ public class MenuTests
         Assert.Contains("BaseTab <TabActive>", play.Screen);
         Assert.Contains("BaseItem2 <Golden>", play.Screen);
         Assert.Contains("preview BasicBaseLook anim Air1", play.Screen);
+
+        // The two bases fit one page, so a swipe snaps back, the next one too.
+        string bar = Flight.Line(play.Screen, "ShopScrollbar");
+        play.Do("drag BaseList -500", "wait 1", "drag BaseList -500", "wait 1");
+        Assert.Equal(bar, Flight.Line(play.Screen, "ShopScrollbar"));
+        Assert.Empty(play.Errors);
     }
 
     [Fact]
@@ -166,9 +172,9 @@ public class MenuTests
     }
 
     [Fact]
-    public void Mute_silences_both_volumes_and_a_second_press_brings_the_sound_back()
+    public void Mute_silences_both_volumes_a_second_press_brings_the_sound_back_and_mute_outlives_a_restart()
     {
-        using var play = new Play();
+        var play = new Play();
         play.Do("wait 0.5", "click Option", "click Mute");
         Assert.Contains("Mute <MuteOn>", play.Screen);
         Assert.Contains("SFXSlider slider 0", play.Screen);
@@ -180,6 +186,12 @@ public class MenuTests
         Assert.Contains("SFXSlider slider 1", play.Screen);
         Assert.Contains("BGMSlider slider 1", play.Screen);
         Assert.False(Play.Save.mute);
+
+        play.Do("click Mute", "click OptionClose");
+        using Play restarted = Restart(play);
+        restarted.Do("wait 0.5", "click Option");
+        Assert.Contains("Mute <MuteOn>", restarted.Screen);
+        Assert.True(Play.Save.mute);
     }
 
     // ---- 14 leaderboard ----

@@ -139,6 +139,7 @@ namespace UnityEngine
                     mb.m_Live = false;
                     Messages.Call(mb, Messages.For(mb).OnDisable);
                 }
+                if (mb.m_Awoken && !s_Silent) Messages.Call(mb, Messages.For(mb).OnDestroy);
                 mb.m_Live = false;
                 mb.StopAllCoroutines();
             }

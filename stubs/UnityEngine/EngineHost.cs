@@ -59,7 +59,7 @@ namespace UnityEngine
             get
             {
                 if (s_PersistentDataPath == null)
-                    s_PersistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GameSave");
+                    s_PersistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "GameSave");
                 Directory.CreateDirectory(s_PersistentDataPath);
                 return s_PersistentDataPath;
             }

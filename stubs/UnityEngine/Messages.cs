@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's script messaging: finds a script's Awake, OnEnable, Start,
-// FixedUpdate, Update, OnDisable and OnTriggerEnter2D by name (any access, declared in the class or
-// a base class; overrides win), caches them per type, and calls them. An exception in a message is
+// FixedUpdate, Update, OnDisable, OnDestroy and OnTriggerEnter2D by name (any access, declared in
+// the class or a base class; overrides win), caches them per type, and calls them. An exception in a message is
 // logged and the engine carries on, as in Unity.
 using System;
 using System.Collections;
@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         internal sealed class Set
         {
-            public MethodInfo Awake, OnEnable, OnDisable, Start, Update, FixedUpdate, OnTriggerEnter2D;
+            public MethodInfo Awake, OnEnable, OnDisable, OnDestroy, Start, Update, FixedUpdate, OnTriggerEnter2D;
         }
 
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -29,6 +29,7 @@ namespace UnityEngine
                     Awake = Find(type, "Awake"),
                     OnEnable = Find(type, "OnEnable"),
                     OnDisable = Find(type, "OnDisable"),
+                    OnDestroy = Find(type, "OnDestroy"),
                     Start = Find(type, "Start"),
                     Update = Find(type, "Update"),
                     FixedUpdate = Find(type, "FixedUpdate"),

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's MonoBehaviour: the base of the game's scripts. Its messages
-// (Awake, OnEnable, Start, FixedUpdate, Update, OnDisable, OnTriggerEnter2D) are found by name and
-// called by the engine loop (Engine.cs); coroutines are run by Coroutines.cs.
+// (Awake, OnEnable, Start, FixedUpdate, Update, OnDisable, OnDestroy, OnTriggerEnter2D) are found
+// by name and called by the engine loop (Engine.cs); coroutines are run by Coroutines.cs.
 using System.Collections;
 
 namespace UnityEngine

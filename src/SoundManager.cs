@@ -77,8 +77,6 @@ public class SoundManager : MonoBehaviour
 
             TheSFXVolumeSlider.value = theSFXVolume;
             theBGMVolumeSlider.value = theBGMVolume;
-
-            mute = CloudSaveLoadController.theCSLCont.theData.mute;
         }
         else
         {
@@ -87,8 +85,6 @@ public class SoundManager : MonoBehaviour
 
             TheSFXVolumeSlider.value = 1f;
             theBGMVolumeSlider.value = 1f;
-
-            mute = false;
 
             CloudSaveLoadController.theCSLCont.theData.SFXVolume = theSFXVolume;
             CloudSaveLoadController.theCSLCont.theData.BMGVolume = theBGMVolume;

@@ -49,7 +49,7 @@ public class BossObject : Obstacle , ISpecialScreenObstacle{
 			currHP = 0;
 		}
 		HitSmoke ();
-		theHPBar.transform.localScale = new Vector3 ((float)currHP / (float)this.HP, 1f, 1f);
+		theHPBar.transform.localScale = new Vector3 ((float)currHP / this.HP, 1f, 1f);
 	}
 
 	void HitSmoke(){

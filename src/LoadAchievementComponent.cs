@@ -126,7 +126,7 @@ public class LoadAchievementComponent : MonoBehaviour {
             // Milestone of the next unclaimed level; a Total of 0 makes the slider value a
             // division by zero.
             milestoneAchPerLvl = int.Parse(AchievementData.achievementDataCont.allAchData[achNumber]["TotalAch" + achNumber + "Lvl" + (totalClaimedReward + 1)].ToString());
-            slider.value = (float)progressAch / (float)milestoneAchPerLvl;
+            slider.value = (float)progressAch / milestoneAchPerLvl;
             sliderProg.text = progressAch + " / " + milestoneAchPerLvl;
         }
         else

@@ -43,7 +43,7 @@ public class ObjectPooling : MonoBehaviour
 		for (int i = 0; i < size; i++) {
 			// Clones spawn at y = -20, below the play area, and stay inactive until they are
 			// taken.
-			Clone = Instantiate (theObject, new Vector3 (0, -20f, 0), Quaternion.identity) as GameObject;
+			Clone = Instantiate (theObject, new Vector3 (0, -20f, 0), Quaternion.identity);
 			Clone.transform.SetParent (theFolder.transform);
 			Clone.SetActive (false);
 			theList.Add(Clone.GetComponent<UnityArmatureComponent>());
@@ -60,7 +60,7 @@ public class ObjectPooling : MonoBehaviour
 		GameObject Clone;
 		List<BarParent> theList = new List<BarParent> ();
 		for (int i = 0; i < size; i++) {
-			Clone = Instantiate (theObject, new Vector3 (0, -20f, 0), Quaternion.identity) as GameObject;
+			Clone = Instantiate (theObject, new Vector3 (0, -20f, 0), Quaternion.identity);
 			Clone.transform.SetParent (theFolder.transform);
 			Clone.SetActive (false);
 			theList.Add(Clone.GetComponent<BarParent>());
@@ -82,7 +82,7 @@ public class ObjectPooling : MonoBehaviour
 		for (int i = 0; i < size; i++) {
 			// This overload parents the clone at creation, so it keeps the folder's unit scale and
 			// zero local position.
-			Clone = Instantiate (theObject, new Vector3 (0, -20f, 0), Quaternion.identity,theFolder.transform) as GameObject;
+			Clone = Instantiate (theObject, new Vector3 (0, -20f, 0), Quaternion.identity,theFolder.transform);
 			Clone.SetActive (false);
 			theList.Add(Clone.GetComponent<JumpInObstacle>());
 		}
@@ -99,7 +99,7 @@ public class ObjectPooling : MonoBehaviour
 		GameObject Clone;
 		List<GameObject> theList = new List<GameObject> ();
 		for (int i = 0; i < size; i++) {
-			Clone = Instantiate (theObject, new Vector3 (0, -20f, 0), Quaternion.identity)as GameObject;
+			Clone = Instantiate (theObject, new Vector3 (0, -20f, 0), Quaternion.identity);
 			Clone.transform.SetParent (theFolder.transform);
 			Clone.SetActive (false);
 			theList.Add (Clone);
@@ -124,7 +124,7 @@ public class ObjectPooling : MonoBehaviour
 		// If every entry is active, the pool grows by one. The new object is left inactive, so the
 		// caller must activate it before the next take, or the same object is handed out again.
 		newOne = true;
-		GameObject temp = Instantiate (thePoolCatalouge[theKey], new Vector3 (0, -20f, 0), Quaternion.identity)as GameObject;
+		GameObject temp = Instantiate (thePoolCatalouge[theKey], new Vector3 (0, -20f, 0), Quaternion.identity);
 		temp.SetActive (false);
 		BarParent tempBarParent = temp.GetComponent<BarParent> ();
 		theBarParentObjectPool [theKey].Add (tempBarParent);
@@ -138,7 +138,7 @@ public class ObjectPooling : MonoBehaviour
 				return theEffectPool[theKey][i];
 			}	
 		}
-		GameObject temp = Instantiate (thePoolCatalouge[theKey], new Vector3 (0, -20f, 0), Quaternion.identity)as GameObject;
+		GameObject temp = Instantiate (thePoolCatalouge[theKey], new Vector3 (0, -20f, 0), Quaternion.identity);
 		temp.SetActive (false);
 		UnityArmatureComponent theAnimation = temp.GetComponent<UnityArmatureComponent> ();
 		theEffectPool[theKey].Add (theAnimation);
@@ -152,7 +152,7 @@ public class ObjectPooling : MonoBehaviour
 				return theJumpInObjectPool[theKey][i];
 			}	
 		}
-		GameObject temp = Instantiate (thePoolCatalouge[theKey], new Vector3 (0, -20f, 0), Quaternion.identity)as GameObject;
+		GameObject temp = Instantiate (thePoolCatalouge[theKey], new Vector3 (0, -20f, 0), Quaternion.identity);
 		temp.SetActive (false);
 		JumpInObstacle theScript = temp.GetComponent<JumpInObstacle> ();
 		theJumpInObjectPool[theKey].Add (theScript);
@@ -169,7 +169,7 @@ public class ObjectPooling : MonoBehaviour
 				return theObjectPool[theKey][i];
 			}	
 		}
-		GameObject temp = Instantiate (thePoolCatalouge[theKey], new Vector3 (0, -20f, 0), Quaternion.identity)as GameObject;
+		GameObject temp = Instantiate (thePoolCatalouge[theKey], new Vector3 (0, -20f, 0), Quaternion.identity);
 		temp.SetActive (false);
 		theObjectPool [theKey].Add (temp);
 		temp.transform.SetParent (theObjectFolder [theKey].transform);

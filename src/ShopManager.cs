@@ -193,7 +193,7 @@ public class ShopManager : MonoBehaviour
 
         for (int i = 0; i < totalPages; i++)
         {
-            tempGridObj = (Instantiate(TheItem.gameObject) as GameObject).GetComponent<RectTransform>();
+            tempGridObj = Instantiate(TheItem.gameObject).GetComponent<RectTransform>();
             tempGridObj.transform.SetParent(theItemParent.transform);
             tempGridObj.GetComponent<RectTransform>().anchorMin = new Vector2(0, 0);
             tempGridObj.GetComponent<RectTransform>().anchorMax = new Vector2(0, 1);

@@ -71,7 +71,7 @@ public class TestingScroll : MonoBehaviour
     {
         // Four pages give three gaps, so each page step is one third of the scrollbar range: page
         // 2 sits at 2/3.
-        theScrollPerPointBarValue = (float)1 / (float)3;
+        theScrollPerPointBarValue = 1f / 3;
 
         for(int i = 0; i < 4; i++)
         {

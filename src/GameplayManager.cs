@@ -128,8 +128,6 @@ public class GameplayManager : MonoBehaviour {
     private string thePumpCode;
     private string theRocketCode;
 
-    private PowerUp activedPowerUp;
-
     private float MagnetDuration;
     private float invincibleDuration;
     private float bottleCapBossterDuration;
@@ -159,7 +157,6 @@ public class GameplayManager : MonoBehaviour {
     void Start()
     {
         isPaused = false;
-        activedPowerUp = PowerUp.NONE;
         allThePrefabList = GetComponent<ResourcesToPrefabManager>();
 
         theCoinEarned = 0;

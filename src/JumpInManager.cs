@@ -12,7 +12,6 @@ public class JumpInManager : MonoBehaviour
 	public GameObject top, bot;
 	private Vector3 tempFrom, tempTo;
 	private ObjectPooling theOP;
-	private string temp;
 	private List<GameObject> activeGameObject = new List<GameObject> ();
 	private List<JumpInObstacle> activeScript = new List<JumpInObstacle> ();
 
@@ -33,10 +32,9 @@ public class JumpInManager : MonoBehaviour
 		theOP = theHouse.GetComponent<ObjectPooling> ();
 		theOP.SetUp ();
 		foreach (GameObject a in TheJumpInObjectCatalouge) {
-			temp = a.transform.name;
 			// Each pool is keyed by the prefab's own name and starts with five instances, so two
 			// catalogue entries with the same name would collide on the key.
-			List<JumpInObstacle> b = theOP.MakeJumpInPool (a.transform.name, a, 5);
+			theOP.MakeJumpInPool (a.transform.name, a, 5);
 			}
 		}
 		

@@ -83,14 +83,12 @@ public class SaveLoadController : MonoBehaviour
 
     protected string TakeJsonFromSaveData()
     {
-        String newJson = JsonUtility.ToJson(theData);
-        return newJson;
+        return JsonUtility.ToJson(theData);
     }
 
     protected SavedData TakeSaveDataFromJson(string theJson)
     {
-        SavedData newData = JsonUtility.FromJson<SavedData>(theJson);
-        return newData;
+        return JsonUtility.FromJson<SavedData>(theJson);
     }
 
     /// <summary>

@@ -51,7 +51,6 @@ public class ShopManager : MonoBehaviour
     float theScrollPerPointBarValueBasePump;
 
     float targetScrollBarValue;
-    float tempBarValue;
 
     bool snap;
     bool Bought;
@@ -476,8 +475,7 @@ public class ShopManager : MonoBehaviour
     {
         if (Mathf.Abs(theBar.value - targetScrollBarValue) > 0.005f)
         {
-            tempBarValue = Mathf.Lerp(theBar.value, targetScrollBarValue, Time.deltaTime * snapSpeed);
-            theBar.value = tempBarValue;
+            theBar.value = Mathf.Lerp(theBar.value, targetScrollBarValue, Time.deltaTime * snapSpeed);
         }
 
         else

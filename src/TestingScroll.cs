@@ -20,7 +20,6 @@ public class TestingScroll : MonoBehaviour
 
     float theScrollPerPointBarValue;
     float targetScrollBarValue;
-    float tempBarValue;
 
     bool snap;
 
@@ -154,8 +153,7 @@ public class TestingScroll : MonoBehaviour
         {
             // target the currently focused grid item
             // and move the scroll bar towards it
-            tempBarValue = Mathf.Lerp(theBar.value, targetScrollBarValue, Time.deltaTime * snapSpeed);
-            theBar.value = tempBarValue;
+            theBar.value = Mathf.Lerp(theBar.value, targetScrollBarValue, Time.deltaTime * snapSpeed);
         }
         else
         {

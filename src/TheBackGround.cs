@@ -105,7 +105,6 @@ public class TheBackGround : MonoBehaviour {
     float theLastLength;
     float currentTravelLength;
 
-    Vector3 theTestingVector3;
     Vector2 topOfScreen;
 
     private void Awake()
@@ -121,7 +120,7 @@ public class TheBackGround : MonoBehaviour {
         Physics.IgnoreLayerCollision((int)Mathf.Log(skyObstacle.value, 2), (int)Mathf.Log(skyPowerUp.value, 2));
 
         // Make ObjectPool
-        List<BarParent> theParent = new List<BarParent>();
+        List<BarParent> theParent;
 
         GameObject BarParentPoolHouse = new GameObject();
         BarParentPoolHouse.transform.name = "TheWareHouse_BG";
@@ -308,7 +307,6 @@ public class TheBackGround : MonoBehaviour {
 
             for (int i = 0; i < theForeGround.Count; i++)
             {
-                theTestingVector3 = theForeGround[i].transform.position;
                 theForeGround[i].transform.position = Vector3.MoveTowards(theForeGround[i].transform.position, theBot.transform.position, speed);
 
                 // MoveTowards lands exactly on theBot, so this threshold fires on arrival.

@@ -78,6 +78,6 @@ public class JumpInObstacle : Obstacle
 		}
 
 		// Also reached from Done, which stops this coroutine first so JobDone is not called twice.
-		JumpInManager.jumpInMan.JobDone (this.gameObject);;
+		JumpInManager.jumpInMan.JobDone (this.gameObject);
 	}
 }

@@ -105,7 +105,7 @@ public class ResourcesToPrefabManager : MonoBehaviour
     /// </summary>
     public GameObject  TakeCurrentRocketsPrefab()
     {
-        if (CloudSaveLoadController.theCSLCont.theData.choosenRocket != null && CloudSaveLoadController.theCSLCont.theData.choosenRocket != string.Empty && CloudSaveLoadController.theCSLCont.theData.choosenRocket != string.Empty)
+        if (CloudSaveLoadController.theCSLCont.theData.choosenRocket != null && CloudSaveLoadController.theCSLCont.theData.choosenRocket != string.Empty)
         {
             return theRockets[CloudSaveLoadController.theCSLCont.theData.choosenRocket];
         }
@@ -120,7 +120,7 @@ public class ResourcesToPrefabManager : MonoBehaviour
     /// </summary>
     public GameObject TakeCurrentBasePrefab()
     {
-        if (CloudSaveLoadController.theCSLCont.theData.choosenBasePump != null && CloudSaveLoadController.theCSLCont.theData.choosenBasePump != string.Empty && CloudSaveLoadController.theCSLCont.theData.choosenBasePump != string.Empty)
+        if (CloudSaveLoadController.theCSLCont.theData.choosenBasePump != null && CloudSaveLoadController.theCSLCont.theData.choosenBasePump != string.Empty)
         {
             return theBases[CloudSaveLoadController.theCSLCont.theData.choosenBasePump];
         }

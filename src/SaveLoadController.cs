@@ -115,7 +115,7 @@ public class SaveLoadController : MonoBehaviour
 
             // A file whose chosen rocket is missing is replaced by fresh data with only the basic
             // rocket and base unlocked, so earlier progress in it is lost.
-            if (theData.choosenRocket == string.Empty ||  theData.choosenRocket == string.Empty || theData.choosenRocket == null)
+            if (theData.choosenRocket == string.Empty || theData.choosenRocket == null)
             {
                 theData = new SavedData();
                 theData.totalTimePlayed = new TimeSpan(0, 0, 0, 0, 0);

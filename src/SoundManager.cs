@@ -302,14 +302,7 @@ public class SoundManager : MonoBehaviour
 
             foreach (AudioSource aSource in musicSource)
             {
-                if (aSource.volume == theBGMVolume)
-                {
-                    aSource.volume = 0;
-                }
-                else
-                {
-                    aSource.volume = 0;
-                }
+                aSource.volume = 0;
             }
 
             sfxSource.volume = 0;

@@ -139,7 +139,7 @@ public class StandartRocket : FligthMovement, EnergyCounting
                 // Interpolates from target back toward start as theCountDown falls, so at 0 the
                 // screen sits on the target location.
                 pumpingScreen.transform.position = Vector3.Lerp(targetPumpingLoc, startingPumpingLoc, theCountDown / theCountDownConst);
-                pumpingScreen.transform.localScale = Vector3.Lerp(targetPumpScale, startingPumpingScale, theCountDown / theCountDownConst); ;
+                pumpingScreen.transform.localScale = Vector3.Lerp(targetPumpScale, startingPumpingScale, theCountDown / theCountDownConst);
                 yield return new WaitForSeconds(0.016666668f);
                 theCountDown -= 0.016666668f;
             }
@@ -204,8 +204,6 @@ public class StandartRocket : FligthMovement, EnergyCounting
         transform.SetParent(pumpingScreen.transform);
         transform.position = theRocketPosition.position;
         transform.localScale = new Vector3(1, 1, 1);
-
-        transform.SetParent(pumpingScreen.transform);
     }
 
     private void EnergyIsOut(TheBackGround theBG)

@@ -331,9 +331,6 @@ public class TheBackGround : MonoBehaviour {
                     {
                         theForeGround[i].OnCenterOfScreen();
                     }
-                    else
-                    {
-                    }
                 }
             }
 

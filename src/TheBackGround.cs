@@ -773,7 +773,7 @@ public class TheBackGround : MonoBehaviour {
     public void ResetGame()
     {
         // Stage lists and speed are left as they are; only level and distance go back to zero.
-        currentLevel = 0;
+        currentLevel = startingLevel;
         currentTravelLength = 0;
     }
 }

@@ -31,10 +31,10 @@ public class JumpInManager : MonoBehaviour
 		theHouse.AddComponent<ObjectPooling> ();
 		theOP = theHouse.GetComponent<ObjectPooling> ();
 		theOP.SetUp ();
-		foreach (GameObject a in TheJumpInObjectCatalouge) {
+		foreach (GameObject thePrefab in TheJumpInObjectCatalouge) {
 			// Each pool is keyed by the prefab's own name and starts with five instances, so two
 			// catalogue entries with the same name would collide on the key.
-			theOP.MakeJumpInPool (a.transform.name, a, 5);
+			theOP.MakeJumpInPool (thePrefab.transform.name, thePrefab, 5);
 			}
 		}
 		

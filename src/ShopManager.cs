@@ -593,88 +593,88 @@ public class ShopManager : MonoBehaviour
             TotalRocket += diffIntSet[i];
         }
 
-        int veryEasyRocketCounter = 0, EasyRocketCounter = 0, MediumRocketCounter = 0;
+        int coinRocketCounter = 0, adsRocketCounter = 0, rpRocketCounter = 0;
 
         for (int i = 0; i < TotalRocket; i++)
         {
             if (i < diffIntSet[0] - 2)
             {
-                allRocketObj[i] = sorCoinRocket[veryEasyRocketCounter];
-                veryEasyRocketCounter++;
+                allRocketObj[i] = sorCoinRocket[coinRocketCounter];
+                coinRocketCounter++;
             }
             else if (i == diffIntSet[0] - 2)
             {
-                allRocketObj[i] = sorAdsRocket[EasyRocketCounter];
-                EasyRocketCounter++;
+                allRocketObj[i] = sorAdsRocket[adsRocketCounter];
+                adsRocketCounter++;
             }
             else if (i == diffIntSet[0] - 1)
             {
-                allRocketObj[i] = sorRpRocket[MediumRocketCounter];
-                MediumRocketCounter++;
+                allRocketObj[i] = sorRpRocket[rpRocketCounter];
+                rpRocketCounter++;
             }
 
             if (i < (diffIntSet[0] + diffIntSet[1] - 2) && i >= diffIntSet[0])
             {
-                allRocketObj[i] = sorCoinRocket[veryEasyRocketCounter];
-                veryEasyRocketCounter++;
+                allRocketObj[i] = sorCoinRocket[coinRocketCounter];
+                coinRocketCounter++;
             }
             else if (i == (diffIntSet[0] + diffIntSet[1] - 2))
             {
-                allRocketObj[i] = sorAdsRocket[EasyRocketCounter];
-                EasyRocketCounter++;
+                allRocketObj[i] = sorAdsRocket[adsRocketCounter];
+                adsRocketCounter++;
             }
             else if (i == (diffIntSet[0] + diffIntSet[1] - 1))
             {
-                allRocketObj[i] = sorRpRocket[MediumRocketCounter];
-                MediumRocketCounter++;
+                allRocketObj[i] = sorRpRocket[rpRocketCounter];
+                rpRocketCounter++;
             }
 
             if (i < (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] - 2) && i >= (diffIntSet[0] + diffIntSet[1]))
             {
-                allRocketObj[i] = sorCoinRocket[veryEasyRocketCounter];
-                veryEasyRocketCounter++;
+                allRocketObj[i] = sorCoinRocket[coinRocketCounter];
+                coinRocketCounter++;
             }
             else if (i == (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] - 2))
             {
-                allRocketObj[i] = sorAdsRocket[EasyRocketCounter];
-                EasyRocketCounter++;
+                allRocketObj[i] = sorAdsRocket[adsRocketCounter];
+                adsRocketCounter++;
             }
             else if (i == (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] - 1))
             {
-                allRocketObj[i] = sorRpRocket[MediumRocketCounter];
-                MediumRocketCounter++;
+                allRocketObj[i] = sorRpRocket[rpRocketCounter];
+                rpRocketCounter++;
             }
 
             if (i < (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] + diffIntSet[3] - 2) && i >= (diffIntSet[0] + diffIntSet[1] + diffIntSet[2]))
             {
-                allRocketObj[i] = sorCoinRocket[veryEasyRocketCounter];
-                veryEasyRocketCounter++;
+                allRocketObj[i] = sorCoinRocket[coinRocketCounter];
+                coinRocketCounter++;
             }
             else if (i == (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] + diffIntSet[3] - 2))
             {
-                allRocketObj[i] = sorAdsRocket[EasyRocketCounter];
-                EasyRocketCounter++;
+                allRocketObj[i] = sorAdsRocket[adsRocketCounter];
+                adsRocketCounter++;
             }
             else if (i == (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] + diffIntSet[3] - 1))
             {
-                allRocketObj[i] = sorRpRocket[MediumRocketCounter];
-                MediumRocketCounter++;
+                allRocketObj[i] = sorRpRocket[rpRocketCounter];
+                rpRocketCounter++;
             }
 
             if (i < (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] + diffIntSet[3] + diffIntSet[4] - 2) && i >= (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] + diffIntSet[3]))
             {
-                allRocketObj[i] = sorCoinRocket[veryEasyRocketCounter];
-                veryEasyRocketCounter++;
+                allRocketObj[i] = sorCoinRocket[coinRocketCounter];
+                coinRocketCounter++;
             }
             else if (i == (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] + diffIntSet[3] + diffIntSet[4] - 2))
             {
-                allRocketObj[i] = sorAdsRocket[EasyRocketCounter];
-                EasyRocketCounter++;
+                allRocketObj[i] = sorAdsRocket[adsRocketCounter];
+                adsRocketCounter++;
             }
             else if (i == (diffIntSet[0] + diffIntSet[1] + diffIntSet[2] + diffIntSet[3] + diffIntSet[4] - 1))
             {
-                allRocketObj[i] = sorRpRocket[MediumRocketCounter];
-                MediumRocketCounter++;
+                allRocketObj[i] = sorRpRocket[rpRocketCounter];
+                rpRocketCounter++;
             }
 
         }

@@ -311,21 +311,21 @@ public class StandartRocket : FligthMovement, EnergyCounting
     {
         Vector3 theTargetPos = new Vector3(transform.position.x, theFallPositionWhenDieTarget.transform.position.y, transform.position.z);
         isFalling = true;
-        float fallSpeedSpeedMood=0;
+        float fallSpeedStep=0;
         for (int i=0;i<100;i++)
         {
             if (GameplayManager.isPlaying)
             {
                 if (i < 40)
                 {
-                    fallSpeedSpeedMood = i;
+                    fallSpeedStep = i;
                 }
                 else
                 {
-                    fallSpeedSpeedMood = 40f;
+                    fallSpeedStep = 40f;
                 }
                 yield return new WaitForSeconds(0.0166666675f);
-                transform.position = Vector3.MoveTowards(transform.position, theTargetPos, 0.2f + fallSpeedSpeedMood/40 * 0.4f);
+                transform.position = Vector3.MoveTowards(transform.position, theTargetPos, 0.2f + fallSpeedStep/40 * 0.4f);
             }
             else
             {

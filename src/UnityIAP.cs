@@ -94,9 +94,9 @@ namespace CompleteProject
             return PurchaseProcessingResult.Complete;
         }
 
-        public void OnPurchaseFailed(Product i, PurchaseFailureReason p)
+        public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
         {
-            Debug.Log("Purchase of " + i.definition.id + " failed: " + p);
+            Debug.Log("Purchase of " + product.definition.id + " failed: " + failureReason);
         }
 
         #endregion

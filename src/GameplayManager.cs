@@ -1049,12 +1049,11 @@ public class GameplayManager : MonoBehaviour {
 
 
     /// <summary>
-    /// Supplied from outside. StartFlying passes starting values where this signature names target
-    /// ones, so the order of the arguments matters.
+    /// Supplied from outside: the rocket sets it to its countdown.
     /// </summary>
     public delegate IEnumerator TakeOffProcedure(GameObject pumpingScreen,
-    float theCountDown, Vector3 targetPumpingLoc,
-    Vector3 startingPumpingLoc,
+    float theCountDown, Vector3 startingPumpingLoc,
+    Vector3 targetPumpingLoc,
     Vector3 startingPumpingScale,
     Vector3 targetPumpScale,
     GameObject finalPumpRocketPosition,

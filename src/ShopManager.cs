@@ -369,17 +369,14 @@ public class ShopManager : MonoBehaviour
                     }
                     else
                     {
-                        if (CloudSaveLoadController.theCSLCont.theData.choosenBasePump != null)
+                        if (listShop[i].GetChild(j).GetComponentInChildren<Image>().sprite.name == CloudSaveLoadController.theCSLCont.theData.choosenBasePump)
                         {
-                            if (listShop[i].GetChild(j).GetComponentInChildren<Image>().sprite.name == CloudSaveLoadController.theCSLCont.theData.choosenBasePump)
-                            {
-                                listShop[i].GetChild(j).gameObject.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
-                                equippedBaseFrame = listShop[i].GetChild(j).gameObject.transform.GetChild(0).GetChild(0).gameObject;
-                            }
-                            else
-                            {
-                                listShop[i].GetChild(j).gameObject.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
-                            }
+                            listShop[i].GetChild(j).gameObject.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
+                            equippedBaseFrame = listShop[i].GetChild(j).gameObject.transform.GetChild(0).GetChild(0).gameObject;
+                        }
+                        else
+                        {
+                            listShop[i].GetChild(j).gameObject.transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
                         }
                     }
                     theCounter++;

@@ -438,6 +438,19 @@ public class TheBackGround : MonoBehaviour {
     }
 
     /// <summary>
+    /// Entering the final catalogue level stores its height and speed as the base for the endless
+    /// boss cycle.
+    /// </summary>
+    private void KeepFinalLevelForEndlessCycle()
+    {
+        if (currentLevel == foregroundCatalog.Count - 2)
+        {
+            lastOverheight = foregroundCatalog[currentLevel + 1].theStartingHeight;
+            lastSpeed = foregroundCatalog[currentLevel + 1].speedByTime;
+        }
+    }
+
+    /// <summary>
     /// Picks the next stage from distance; boss levels queue pre-boss, boss and post-boss in
     /// 80-unit bands below the next level's start height.
     /// </summary>
@@ -454,13 +467,7 @@ public class TheBackGround : MonoBehaviour {
                 }
                 else if (currentTravelLength > foregroundCatalog[currentLevel + 1].theStartingHeight - 80)
                 {
-                    // Entering the final catalogue level stores its height and speed as the base
-                    // for the endless boss cycle.
-                    if (currentLevel == foregroundCatalog.Count - 2)
-                    {
-                        lastOverheight = foregroundCatalog[currentLevel + 1].theStartingHeight;
-                        lastSpeed = foregroundCatalog[currentLevel + 1].speedByTime;
-                    }
+                    KeepFinalLevelForEndlessCycle();
 
                     // Post-boss stage uses the boss entry of the level being left, since
                     // currentLevel rises only afterwards.
@@ -494,12 +501,7 @@ public class TheBackGround : MonoBehaviour {
                 // make a new BG with default parameter
                 makeNewOne();
 
-                // The final catalogue level is the base for the endless boss cycle here too.
-                if (currentLevel == foregroundCatalog.Count - 2)
-                {
-                    lastOverheight = foregroundCatalog[currentLevel + 1].theStartingHeight;
-                    lastSpeed = foregroundCatalog[currentLevel + 1].speedByTime;
-                }
+                KeepFinalLevelForEndlessCycle();
 
                 // next level change
                 currentLevel++;

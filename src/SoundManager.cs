@@ -65,7 +65,8 @@ public class SoundManager : MonoBehaviour
 
         PlayBGM(theBGM[0].theBGM);
 
-        // The volume handlers below unmute, so the saved flag is read first and put back after them.
+        // The volume handlers below unmute, so the saved flag is read first and muting is redone
+        // after them.
         bool loadedMute = CloudSaveLoadController.theCSLCont.theData.mute;
 
         // NotVanilla marks that volume settings were saved before; on first run the defaults are
@@ -92,7 +93,10 @@ public class SoundManager : MonoBehaviour
         }
         ChangeSFXVolume();
         ChangeBGMVolume();
-        CloudSaveLoadController.theCSLCont.theData.mute = mute = loadedMute;
+        if (loadedMute)
+        {
+            MuteUnmuteTheGame();
+        }
     }
 
     public void PlaySfx(TheSFXSounClipList theSound)
@@ -332,11 +336,15 @@ public class SoundManager : MonoBehaviour
 
     public void SaveCurrentVolume()
     {
-        theTempBGMVolume = theBGMVolume = theBGMVolumeSlider.value;
-        CloudSaveLoadController.theCSLCont.theData.BMGVolume = theBGMVolume;
+        // While muted the save keeps the volumes that unmuting brings back, not the zeroed sliders.
+        if (!mute)
+        {
+            theTempBGMVolume = theBGMVolume = theBGMVolumeSlider.value;
+            CloudSaveLoadController.theCSLCont.theData.BMGVolume = theBGMVolume;
 
-        theSFXVolume = TheSFXVolumeSlider.value;
-        CloudSaveLoadController.theCSLCont.theData.SFXVolume = theSFXVolume;
+            theSFXVolume = TheSFXVolumeSlider.value;
+            CloudSaveLoadController.theCSLCont.theData.SFXVolume = theSFXVolume;
+        }
 
         // The only method here that writes the save data to storage.
         CloudSaveLoadController.theCSLCont.SaveData();

@@ -191,7 +191,12 @@ public class MenuTests
         using Play restarted = Restart(play);
         restarted.Do("wait 0.5", "click Option");
         Assert.Contains("Mute <MuteOn>", restarted.Screen);
+        Assert.Contains("SFXSlider slider 0", restarted.Screen);
         Assert.True(Play.Save.mute);
+
+        restarted.Do("click Mute");
+        Assert.Contains("SFXSlider slider 1", restarted.Screen);
+        Assert.Contains("BGMSlider slider 1", restarted.Screen);
     }
 
     // ---- 14 leaderboard ----
